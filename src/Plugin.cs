@@ -51,11 +51,6 @@ namespace ACModChecker
                 Button quitButton = __instance.menuNotification.GetComponentInChildren<Button>();
                 quitButton.transform.position = new Vector3(quitButton.transform.position.x + 11f, quitButton.transform.position.y - 2.5f, quitButton.transform.position.z);
 
-                // Add listener for quit button
-                quitButton.onClick.AddListener(ExitGame);
-
-                // The copy keeps the onClick listeners that were added to the original, Quit
-                // included, so pressing Guide may also run ExitGame.
                 var buttonCopy = UnityEngine.Object.Instantiate(quitButton.gameObject);
                 // Without a parent the copy would sit at the scene root and would not be shown or
                 // hidden along with the notification.
@@ -67,6 +62,9 @@ namespace ACModChecker
                 buttonCopy.GetComponentInChildren<TextMeshProUGUI>().SetText("[ Guide ]");
                 var secondButton = buttonCopy.GetComponent<Button>();
                 secondButton.onClick.AddListener(Redirect);
+
+                // Add listener for quit button
+                quitButton.onClick.AddListener(ExitGame);
 
                 // Enable the menu notification
                 __instance.menuNotification.SetActive(true);

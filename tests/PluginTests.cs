@@ -53,11 +53,13 @@ public class PluginTests
     [Fact]
     public void GuideOpensThePageAndShowsTheButtons()
     {
+        Application.quitAsked = false;
         var buttons = StartMenu();
         menu.menuNotification.SetActive(false);
         buttons[0].interactable = buttons[1].interactable = false;
         buttons[1].onClick.Invoke();
         Assert.EndsWith("/AdvanceModChecker/", Application.openedURL);
+        Assert.False(Application.quitAsked);
         Assert.True(menu.menuNotification.activeSelf);
         Assert.True(buttons[0].interactable && buttons[1].interactable);
     }
