@@ -32,7 +32,12 @@ public class MenuManager : MonoBehaviour
 
 namespace BepInEx
 {
-    public class BepInPlugin(string GUID, string Name, string Version) : Attribute;
+    public class BepInPlugin : Attribute
+    {
+        public BepInPlugin(string GUID, string Name, string Version)
+        {
+        }
+    }
 
     public class BaseUnityPlugin : MonoBehaviour;
 
