@@ -38,8 +38,9 @@ public class PluginTests
     public void MenuIsLeftAloneWithAdvancedCompany()
     {
         Chainloader.PluginInfos["com.potatoepet.AdvancedCompany"] = null;
-        Assert.Single(StartMenu());
+        var buttons = StartMenu();
         Chainloader.PluginInfos.Clear();
+        Assert.Single(buttons);
         Assert.False(menu.menuNotification.activeSelf);
     }
 
